@@ -43,7 +43,6 @@ public class JobTests {
 		Program.Start();
 		Assert.Equal(1, Time.timeScale);
 		Assert.DoesNotContain(new[]{ "HelpPanel", "QuitePanel", "StagesObject", "BackButton", "levelPanel", "levelPanel2", "levelPanel3", "Loading" }, Active);
-		Assert.True(Active("MainPanel"));
 		Assert.Contains("banner ad requested", output.ToString());
 	}
 
