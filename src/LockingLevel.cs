@@ -49,6 +49,8 @@ public class LockingLevel : MonoBehaviour {
 		// Needs an object tagged "Player" with a HealthController, because Update reads hc every
 		// frame.
 		hc=GameObject.FindWithTag("Player").GetComponent <HealthController>();
+		// Restart plays the click only where the scene holds a ButtonClickSound.
+		bcs=FindObjectOfType<ButtonClickSound>();
 		LevelComplete.SetActive(false);
 		LevelFailedobj.SetActive(false);
 		// Build indices 1 to 5 map to level roots 1 to 5. Any other index leaves the roots as
@@ -121,14 +123,14 @@ public class LockingLevel : MonoBehaviour {
             else if (MainMenuScript.levelSelected == 4)
             {LevelCompleteFunction();}
         }
-		// Both coroutines start every frame and do nothing until their flag is set. From then on,
-		// a new delayed copy starts each frame.
-		StartCoroutine("Wait");
-		StartCoroutine("Wait1");
 	}
 
 	void LevelFailedFunction(){
-		Levlefailed = true;
+		// Only the first call of a loss starts the delayed panel.
+		if(!Levlefailed){
+			Levlefailed = true;
+			StartCoroutine("Wait1");
+		}
 		if(Gun.Zooming){
 			Gun.Zooming = false;
 		}
@@ -136,8 +138,7 @@ public class LockingLevel : MonoBehaviour {
 
 	IEnumerator Wait1(){
 		if(Levlefailed){
-			// WaitForSeconds uses scaled time, so once the first copy sets timeScale to 0, copies
-			// still waiting never resume.
+			// WaitForSeconds uses scaled time, so pausing during the delay holds the panel back.
 			yield return new WaitForSeconds (0.02f);
 			Time.timeScale = 0; 
 			LevelFailedobj.SetActive (true);
@@ -152,8 +153,7 @@ public class LockingLevel : MonoBehaviour {
 
 	IEnumerator Wait(){
 		if(Levlego){
-			// The panel appears 2 s of scaled time after the win. Later copies stay suspended once
-			// timeScale is 0.
+			// The panel appears 2 s of scaled time after the win.
 			yield return new WaitForSeconds (2);
 			Time.timeScale=0;
 			LevelComplete.SetActive(true);
@@ -207,10 +207,14 @@ public class LockingLevel : MonoBehaviour {
         }
     }
 	void LevelCompleteFunction(){
-		Levlego = true;
-        // Each call requests an interstitial, and Update can call this several times in one frame.
-        admob_mannager.Instance.ShowInstantiate();
-        print("inter");
+		// Update calls this on every frame of a win; only the first call starts the delayed panel
+		// and requests an interstitial.
+		if(!Levlego){
+			Levlego = true;
+			StartCoroutine("Wait");
+			admob_mannager.Instance.ShowInstantiate();
+			print("inter");
+		}
 		if(Gun.Zooming){
 			Gun.Zooming = false;
 		}

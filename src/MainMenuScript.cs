@@ -391,6 +391,7 @@ public class MainMenuScript : MonoBehaviour
         {
             QuitePanel.SetActive(false); bcs.PlayButtonSound();
             PalyButton.SetActive(true);
+            help.SetActive(true);
             More.SetActive(true);
             // A missing key reads as 1. A value of 1 shows soundoff, and any other value shows
             // soundon. Music follows the same rule below.
@@ -427,11 +428,13 @@ public class MainMenuScript : MonoBehaviour
         onoff = false;
         bcs.PlayButtonSound(); QuitePanel.SetActive(false);
         PalyButton.SetActive(true);
+        help.SetActive(true);
         More.SetActive(true);
-        soundon.SetActive(true);
-        soundoff.SetActive(true);
-        Musicoff.SetActive(true);
-        Musicon.SetActive(true);
+        // The same rule as EscapeButton: a saved 1, or no key, shows the off buttons.
+        soundon.SetActive(PlayerPrefs.GetInt("Sound", 1) != 1);
+        soundoff.SetActive(PlayerPrefs.GetInt("Sound", 1) == 1);
+        Musicoff.SetActive(PlayerPrefs.GetInt("Music", 1) == 1);
+        Musicon.SetActive(PlayerPrefs.GetInt("Music", 1) != 1);
     }
 
     public void PlayButtonFunction()

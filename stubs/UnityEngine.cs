@@ -25,6 +25,13 @@ namespace UnityEngine {
 		public static Object[] FindObjectsOfType(Type type){
 			return Engine.objects.Where(o => o.activeSelf).SelectMany(o => o.components).Where(type.IsInstanceOfType).ToArray();
 		}
+
+		/// <summary>
+		/// The first component of that type on the active objects of the loaded scene, or null.
+		/// </summary>
+		public static T FindObjectOfType<T>() where T : Object {
+			return (T)FindObjectsOfType(typeof(T)).FirstOrDefault();
+		}
 	}
 
 	public class GameObject : Object {

@@ -98,10 +98,10 @@ public class JobTests {
 		Play("key escape");
 		Assert.True(Active("QuitePanel") && !Active("PalyButton") && !Active("soundon"));
 		Play("key escape");
-		Assert.True(!Active("QuitePanel") && Active("PalyButton"));
+		Assert.True(!Active("QuitePanel") && Active("PalyButton") && Active("help"));
 		Assert.True(Active("soundon") && !Active("soundoff") && Active("Musicoff") && !Active("Musicon"));
 		Play("key escape", "click NoButton");
-		Assert.True(!Active("QuitePanel") && !MainMenuScript.onoff);
+		Assert.True(!Active("QuitePanel") && !MainMenuScript.onoff && Active("help"));
 		Assert.Contains("Application.Quit", Play("click YesButton"));
 	}
 
@@ -149,7 +149,7 @@ public class JobTests {
 	public void WinSavesTheNextStageAndShowsTheCompletePanelAfterTwoSeconds(){
 		string said = Play("click two", "set Gun.Zooming true", "set LockingLevel.TotalKillEnemy 0", "wait 1.9");
 		Assert.Equal(3, PlayerPrefs.GetInt("level3"));
-		Assert.Contains("interstitial ad requested", said);
+		Assert.Equal(1, said.Split("interstitial ad requested").Length - 1);
 		Assert.False(Gun.Zooming);
 		Assert.True(!Active("LevelComplete") && Active("fireButton"));
 		Assert.Equal(1, Time.timeScale);
