@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of shared/jobs.md, then the rules it rests on, each played through the example's
-/// scenes and commands. The engine and the scripts' statics live for the whole process, so the tests
-/// share one class and run one after another, each from the menu with its prefs cleared.
+/// One test for each thing a player does, then the rules it rests on, each played through the
+/// example's scenes and commands. The engine and the scripts' statics live for the whole process, so
+/// the tests share one class and run one after another, each from the menu with its prefs cleared.
 /// </summary>
 public class JobTests {
 
@@ -36,7 +36,6 @@ public class JobTests {
 
 	const string Click = "AudioSource.Play: ClickSound";
 
-	// 1
 	[Fact]
 	public void MenuOpens(){
 		Time.timeScale = 0;
@@ -46,7 +45,6 @@ public class JobTests {
 		Assert.Contains("banner ad requested", output.ToString());
 	}
 
-	// 2
 	[Fact]
 	public void PlayOpensTheStageListWithTheSavedLocksHidden(){
 		PlayerPrefs.SetInt("level", 2);
@@ -58,7 +56,6 @@ public class JobTests {
 		Assert.Contains(Click, said);
 	}
 
-	// 3
 	[Fact]
 	public void ChoosingAStageLoadsItsScene(){
 		GameObject loading = Find("Loading"), panel = Find("level2onepanel"), back = Find("level2onebackbutton");
@@ -69,7 +66,6 @@ public class JobTests {
 		Assert.Contains(Click, said);
 	}
 
-	// 4
 	[Fact]
 	public void BackButtonsStepBackOneDepth(){
 		Play("click PlayButtonFunction", "set MainMenuScript.Number 2", "click BackButtonSecondFunction");
@@ -91,7 +87,6 @@ public class JobTests {
 		Assert.Contains(Click, said);
 	}
 
-	// 5
 	[Fact]
 	public void EscapeOpensAndClosesTheQuitDialog(){
 		PlayerPrefs.SetInt("Sound", 0);
@@ -105,7 +100,6 @@ public class JobTests {
 		Assert.Contains("Application.Quit", Play("click YesButton"));
 	}
 
-	// 6
 	[Fact]
 	public void ProgressIsUnlockedAndDeleted(){
 		Play("click UnlockButton");
@@ -115,7 +109,6 @@ public class JobTests {
 		Assert.Empty(Engine.prefs);
 	}
 
-	// 7
 	[Fact]
 	public void HelpOpensAndCloses(){
 		Play("click HelpButton");
@@ -124,7 +117,6 @@ public class JobTests {
 		Assert.True(!Active("HelpPanel") && Active("MainPanel"));
 	}
 
-	// 8
 	[Fact]
 	public void MoreGamesOpenTheirStorePages(){
 		string said = Play("click MoreButton", "click BSS_two", "click GSS");
@@ -133,7 +125,6 @@ public class JobTests {
 		Assert.Contains(Click, said);
 	}
 
-	// 9
 	[Fact]
 	public void LevelStartShowsItsRootAndGoal(){
 		Play("click two");
@@ -144,7 +135,6 @@ public class JobTests {
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	// 10
 	[Fact]
 	public void WinSavesTheNextStageAndShowsTheCompletePanelAfterTwoSeconds(){
 		string said = Play("click two", "set Gun.Zooming true", "set LockingLevel.TotalKillEnemy 0", "wait 1.9");
@@ -158,7 +148,6 @@ public class JobTests {
 		Assert.Equal(0, Time.timeScale);
 	}
 
-	// 11
 	[Fact]
 	public void LossShowsTheFailedPanel(){
 		Play("click one", "set HealthController.health 0", "wait 0.1");
@@ -173,7 +162,6 @@ public class JobTests {
 		Assert.Equal(0, Time.timeScale);
 	}
 
-	// 12
 	[Fact]
 	public void ResultButtonsRestartGoBackAndGoOn(){
 		Play("click three", "click level_failed", "click Restart");
@@ -202,7 +190,6 @@ public class JobTests {
 		Assert.True(Active("level1") && Active("level5"));
 	}
 
-	// 13
 	[Fact]
 	public void PauseResumeAndEscapeToggle(){
 		Play("click one", "click PauseButton");
@@ -225,7 +212,6 @@ public class JobTests {
 		Assert.True(!Active("PausePanel") && !HandlerScript.onoff);
 	}
 
-	// 14
 	[Fact]
 	public void LeaveOrRestartFromPause(){
 		Play("click four", "click PauseButton", "click RestartButton");
@@ -241,7 +227,6 @@ public class JobTests {
 		Assert.True(Application.loadedLevel == 0 && Time.timeScale == 1);
 	}
 
-	// 15
 	[Fact]
 	public void MuzzleFlashIsGoneHalfASecondAfterItsFirstFrame(){
 		Play("click one", "spawn DestroyMuzzleFlash", "wait 0.4");
